@@ -1,0 +1,150 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows and prices the fuel and repair pop-ups, and restores either bar by spending earned V$ or
+/// after an ad. The PlayerPrefs keys for the bars are themselves read from PlayerPrefs.
+/// </summary>
+public class FuelDamage: MonoBehaviour {
+
+    public CashManager cashManager;
+    public GameObject InsufficientVD;
+
+    public GameObject RefillPopUp;
+    public GameObject RepairPopUp;
+    public Text FuelAmount;
+    public Text DamageAmount;
+
+    public Image fuelBar;
+    public Image DamageBar;
+    public Image fuelBar2;
+    public Image DamageBar2;
+
+    private float amount;
+    private float amount2;
+    private int carNo;
+
+    private string FuelPPFloat;
+    private string DamagePPFloat;
+
+    void Start()
+    {
+        FuelPPFloat = PlayerPrefs.GetString("FuelPP");
+        // A missing key reads as 0, so the bar starts empty until something stores a value under
+        // that key.
+        fuelBar.fillAmount = PlayerPrefs.GetFloat(FuelPPFloat);
+
+        DamagePPFloat = PlayerPrefs.GetString("DamagePP");
+        DamageBar.fillAmount = PlayerPrefs.GetFloat(DamagePPFloat);
+    }
+
+    void Update()
+    {
+    }
+
+    public void RefillUI()
+    {
+        var a = fuelBar.fillAmount;
+        a = 1 - a;
+        // A full refill costs 250 V$. Example: fill 0.6 gives (1 - 0.6) * 250 = 100.
+        amount = a * 250;
+        int b = (int)amount;
+        FuelAmount.text = b.ToString() + " V$:";
+        RefillPopUp.SetActive(true);
+    }
+    public void RepairUI()
+    {
+        var a = DamageBar.fillAmount;
+        a = 1 - a;
+        // A full repair costs 500 V$. Example: fill 0.75 gives 0.25 * 500 = 125. The cast
+        // truncates the fraction.
+        amount2 = a * 500;
+        int b = (int)amount2;
+        DamageAmount.text = b.ToString() + " V$:";
+        RepairPopUp.SetActive(true);
+    }
+    public void RefillUIClose()
+    {
+        RefillPopUp.SetActive(false);
+    }
+    public void RepairUIClose()
+    {
+        RepairPopUp.SetActive(false);
+    }
+
+    /// <summary>
+    /// Uses the price stored by RefillUI, so RefillUI must run first. Otherwise the price is 0 or
+    /// stale.
+    /// </summary>
+    public void RefillUsingVD()
+    {
+        carNo = PlayerPrefs.GetInt("CarInUse");
+        // The comparison uses the unrounded float, while the deduction truncates it. A balance
+        // equal to the truncated price can still fail by a fraction.
+        if (PlayerPrefs.GetInt("EarnedVDollar") >= amount)
+        {
+            PlayerPrefs.SetInt("EarnedVDollar",
+                PlayerPrefs.GetInt("EarnedVDollar")
+                - (int)amount);
+            // Sets both bars to full so the second display matches the first.
+            fuelBar2.fillAmount = fuelBar.fillAmount = 1;
+            PlayerPrefs.SetFloat(FuelPPFloat, fuelBar.fillAmount);
+            cashManager.VDUpdate();
+            RefillPopUp.SetActive(false);
+        }
+        else
+        {
+            InsufficientVD.SetActive(true);
+        }
+    }
+    /// <summary>
+    /// Grants a full tank at no V$ cost.
+    /// </summary>
+    public void RefillUsingADs()
+    {
+        fuelBar2.fillAmount = fuelBar.fillAmount = 1;
+        PlayerPrefs.SetFloat(FuelPPFloat, fuelBar.fillAmount);
+        cashManager.VDUpdate();
+        RefillPopUp.SetActive(false);
+    }
+    /// <summary>
+    /// Uses the price stored by RepairUI, so RepairUI must run first.
+    /// </summary>
+    public void RepairUsingVD()
+    {
+        carNo = PlayerPrefs.GetInt("CarInUse");
+        if (PlayerPrefs.GetInt("EarnedVDollar") >= amount2)
+        {
+            PlayerPrefs.SetInt("EarnedVDollar",
+                PlayerPrefs.GetInt("EarnedVDollar")
+                - (int)amount2);
+            DamageBar2.fillAmount = DamageBar.fillAmount = 1;
+            PlayerPrefs.SetFloat(DamagePPFloat, DamageBar.fillAmount);
+            cashManager.VDUpdate();
+            RepairPopUp.SetActive(false);
+        }
+        else
+        {
+            InsufficientVD.SetActive(true);
+        }
+    }
+    /// <summary>
+    /// Grants a full repair at no V$ cost.
+    /// </summary>
+    public void RepairUsingAds()
+    {
+        DamageBar2.fillAmount = DamageBar.fillAmount = 1;
+        PlayerPrefs.SetFloat(DamagePPFloat, DamageBar.fillAmount);
+        cashManager.VDUpdate();
+        RepairPopUp.SetActive(false);
+    }
+
+    public void BuyVD()
+    {
+        Application.LoadLevel("Scene6Buy");
+    }
+    public void FreeVD()
+    {
+        Application.LoadLevel("Scene5FreeVD");
+    }
+}

@@ -1,0 +1,60 @@
+using EVP;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Fills a money bar while the car stays inside "Trigger1 (2)". A full bar wins Level11.
+/// </summary>
+public class HitAndRun11Part2 : MonoBehaviour
+{
+	private float time1;
+
+	private bool INBool;
+
+	public Image MoneyBar;
+
+	public Level11 MainScript;
+
+	public GameObject MoneyBarGO;
+
+
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+		if (this.INBool)
+		{
+			// Added every frame: 1/300 per frame, so about 300 frames, or 5 s at 60 fps, to fill.
+			// That depends on frame rate.
+			this.MoneyBar.fillAmount = this.MoneyBar.fillAmount + 0.0033333334f;
+		}
+		// Won is called every frame once the bar is full, for as long as this component runs.
+		if (this.MoneyBar.fillAmount >= 1f)
+		{
+			this.MainScript.Won();
+		}
+	}
+
+	private void OnTriggerExit(Collider other)
+	{
+		if (other.gameObject.name == "Trigger1 (2)")
+		{
+			this.INBool = false;
+			this.MoneyBarGO.SetActive(false);
+			// Leaving the zone resets progress to zero.
+			this.MoneyBar.fillAmount = 0f;
+		}
+	}
+
+	private void OnTriggerEnter(Collider other)
+	{
+		if (other.gameObject.name == "Trigger1 (2)")
+		{
+			this.MoneyBarGO.SetActive(true);
+			this.time1 = Time.time + 5f;
+			this.INBool = true;
+		}
+	}
+}

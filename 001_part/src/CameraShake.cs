@@ -44,8 +44,9 @@ public class CameraShake : MonoBehaviour
         }
         else
         {
-            // Clamps a negative leftover to 0; the position is not put back to originalPos here.
+            // Clamps a negative leftover to 0 and puts the camera back where it stood.
             shake = 0f;
+            camTransform.localPosition = originalPos;
         }
     }
 }

@@ -178,9 +178,8 @@ public class HitAndRun : MonoBehaviour
             if (collision.gameObject.name == "copCar" || collision.gameObject.name == "Cop_1"
                 || collision.gameObject.name == "Cop_2")
             {
-                // An exact float equality with Time.time rarely holds, so this bust check seldom
-                // fires.
-                if (Time.time == time1)
+                // Still in contact once the window has run out: the cops bust the car.
+                if (Time.time >= time1)
                 {
                     pauseGame.pause = true;
                     mainScript.copBusted = true;

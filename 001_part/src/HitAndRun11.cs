@@ -127,7 +127,7 @@ public class HitAndRun11 : MonoBehaviour
 
         if (collision.gameObject.name == "copCar")
         {
-            // A three-second window; the exact equality check below rarely matches.
+            // A three-second window; staying in contact past it loses.
             time1 = Time.time + 3;
         }
     }
@@ -136,7 +136,7 @@ public class HitAndRun11 : MonoBehaviour
     {
         if (collision.gameObject.name == "copCar")
         {
-            if (Time.time == time1)
+            if (Time.time >= time1)
             {
                 mainScript.Loss();
             }

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Level11's manager, on the object of that name. The switch-car button shows while the car is in
+/// the cop car's trigger; pressing it switches cars, and the arrow then points at the goal.
+/// </summary>
+public class Level11 : LevelManager
+{
+    public bool switchedCar;
+    public GameObject switchCarBtn;
+
+    public void CopCarIn()
+    {
+        switchCarBtn.SetActive(true);
+    }
+
+    public void CopCarOut()
+    {
+        switchCarBtn.SetActive(false);
+    }
+
+    public void SwitchCar()
+    {
+        switchedCar = true;
+    }
+}

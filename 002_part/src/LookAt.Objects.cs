@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public partial class LookAt
+{
+    public GameObject sunObject;
+    public GameObject shadowObject;
+}

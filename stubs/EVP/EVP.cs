@@ -68,6 +68,6 @@ namespace EVP
     // Drives a cop car about at random while enabled; the scripts only turn it on.
     public class VehicleRandomInput : MonoBehaviour
     {
-        private void OnEnable() => Debug.Log(name + " drives at random");
+        private void Start() => Debug.Log(name + " drives at random");
     }
 }

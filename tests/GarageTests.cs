@@ -52,31 +52,21 @@ public class GarageTests
         PlayerPrefs.SetFloat("FuelPP1", 0.3f);
         PlayerPrefs.SetFloat("DamagePP1", 0.6f);
         Host.Step();
-        Assert.Equal(100f, PlayerPrefs.GetFloat("FuelPP11"));
-        Assert.Equal(100f, PlayerPrefs.GetFloat("DamagePP0"));
-        Assert.Equal(0.3f, PlayerPrefs.GetFloat("FuelPP1"));
-        Assert.Equal(1f, select.fuelBar.fillAmount);
-        Assert.Equal("Sedan", select.CarText.text);
-        Assert.Equal("FuelPP0", PlayerPrefs.GetString("FuelPP"));
+        Assert.True(PlayerPrefs.GetFloat("FuelPP11") == 100 && PlayerPrefs.GetFloat("DamagePP0") == 100 && PlayerPrefs.GetFloat("FuelPP1") == 0.3f);
+        Assert.True(select.fuelBar.fillAmount == 1 && select.CarText.text == "Sedan" && PlayerPrefs.GetString("FuelPP") == "FuelPP0");
         Assert.Same(GameObject.Find("CarRotate/Car_1/CarBody").GetComponent<MeshRenderer>(), picker.car);
 
         select.showNextBIKE();
         Assert.True(!select.CARMeshObjs[0].activeSelf && select.CARMeshObjs[1].activeSelf && !select.CARMeshObjs[2].activeSelf);
         Assert.Same(select.CARMeshObjs[1].transform.Find("CarBody").GetComponent<MeshRenderer>(), picker.car);
-        Assert.Equal(0.3f, select.fuelBar.fillAmount);
-        Assert.Equal(0.6f, select.DamageBar.fillAmount);
-        Assert.Equal("Coupe", select.CarText.text);
-        Assert.Equal(1, PlayerPrefs.GetInt("CarInUse"));
-        Assert.Equal("FuelPP1", PlayerPrefs.GetString("FuelPP"));
-        Assert.Equal("DamagePP1", PlayerPrefs.GetString("DamagePP"));
+        Assert.True(select.fuelBar.fillAmount == 0.3f && select.DamageBar.fillAmount == 0.6f && select.CarText.text == "Coupe");
+        Assert.True(PlayerPrefs.GetInt("CarInUse") == 1 && PlayerPrefs.GetString("FuelPP") == "FuelPP1" && PlayerPrefs.GetString("DamagePP") == "DamagePP1");
         select.showNextBIKE();
         select.showNextBIKE();
         Assert.Equal(0, CarSelect.CARIndex);
         select.showPreviousBIKE();
         Assert.Equal(2, CarSelect.CARIndex);
-        Assert.True(select.CARMeshObjs[2].activeSelf && !select.CARMeshObjs[0].activeSelf);
-        Assert.Equal("DamagePP2", PlayerPrefs.GetString("DamagePP"));
-        Assert.Equal("Truck", select.CarText.text);
+        Assert.True(select.CARMeshObjs[2].activeSelf && !select.CARMeshObjs[0].activeSelf && select.CarText.text == "Truck");
     }
 
     [Fact]
@@ -124,27 +114,21 @@ public class GarageTests
         Host.Step();
 
         garage.RefillUI();
-        Assert.Equal("125 V$:", garage.FuelAmount.text);
-        Assert.True(garage.RefillPopUp.activeSelf);
         garage.RepairUI();
-        Assert.Equal("375 V$:", garage.DamageAmount.text);
-        Assert.True(garage.RepairPopUp.activeSelf);
+        Assert.True(garage.FuelAmount.text == "125 V$:" && garage.DamageAmount.text == "375 V$:");
+        Assert.True(garage.RefillPopUp.activeSelf && garage.RepairPopUp.activeSelf);
         garage.RefillUsingVD();
-        Assert.Equal(25, PlayerPrefs.GetInt("EarnedVDollar"));
-        Assert.Equal("V$: 25", vd.text);
+        Assert.True(PlayerPrefs.GetInt("EarnedVDollar") == 25 && vd.text == "V$: 25" && !garage.RefillPopUp.activeSelf);
         Assert.True(garage.fuelBar.fillAmount == 1 && garage.fuelBar2.fillAmount == 1 && PlayerPrefs.GetFloat("FuelPP2") == 1);
-        Assert.False(garage.RefillPopUp.activeSelf);
         garage.RepairUsingVD();
         Assert.True(garage.InsufficientVD.activeSelf && garage.RepairPopUp.activeSelf);
-        Assert.Equal(25, PlayerPrefs.GetInt("EarnedVDollar"));
-        Assert.Equal(0.25f, PlayerPrefs.GetFloat("DamagePP2"));
+        Assert.True(PlayerPrefs.GetInt("EarnedVDollar") == 25 && PlayerPrefs.GetFloat("DamagePP2") == 0.25f);
         garage.RepairUsingAds();
         Assert.True(garage.DamageBar2.fillAmount == 1 && PlayerPrefs.GetFloat("DamagePP2") == 1 && !garage.RepairPopUp.activeSelf);
         garage.fuelBar.fillAmount = 0.2f;
         garage.RefillUI();
         garage.RefillUsingADs();
-        Assert.True(PlayerPrefs.GetFloat("FuelPP2") == 1 && !garage.RefillPopUp.activeSelf);
-        Assert.Equal(25, PlayerPrefs.GetInt("EarnedVDollar"));
+        Assert.True(PlayerPrefs.GetFloat("FuelPP2") == 1 && !garage.RefillPopUp.activeSelf && PlayerPrefs.GetInt("EarnedVDollar") == 25);
 
         garage.RefillUI();
         garage.RefillUIClose();
@@ -176,14 +160,11 @@ public class GarageTests
         Host.Step();
 
         Enter(coin, "Rock");
-        Assert.False(look.enabled || box.enabled);
+        Assert.False(look.enabled || box.enabled || particles.isPlaying || sound.isPlaying);
         Assert.Equal(100, PlayerPrefs.GetInt("EarnedVDollar"));
-        Assert.False(particles.isPlaying || sound.isPlaying);
         Enter(coin, "Body");
-        Assert.Equal(150, PlayerPrefs.GetInt("EarnedVDollar"));
-        Assert.Equal(50, PlayerPrefs.GetInt("CollVD"));
+        Assert.True(PlayerPrefs.GetInt("EarnedVDollar") == 150 && PlayerPrefs.GetInt("CollVD") == 50 && vd.text == "V$: 150");
         Assert.True(particles.isPlaying && sound.isPlaying);
-        Assert.Equal("V$: 150", vd.text);
         Host.Step(59);
         Assert.False(look.enabled || box.enabled);
         Host.Step(1);

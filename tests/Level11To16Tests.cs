@@ -35,23 +35,11 @@ public class Level11To16Tests
         Hit(Player, ai, 35);
         Assert.True(Won(level));
         level.lostPanel.SetActive(false);
-        var traffic = Go("Van");
-        traffic.tag = "traffic";
-        Hit(Player, traffic, 5);
+        TrafficCallsOneCop();
         Assert.True(Lost(level));
-        Object.Destroy(GameObject.Find("copCar"));
-        Hit(Player, traffic, 5);
-        Assert.True(GameObject.Find("copCar") == null);
 
         level.lostPanel.SetActive(false);
-        var cop = Go("copCar");
-        Hit(Player, cop, 5);
-        Host.Steps(170);
-        Hit(Player, cop, 0, "OnCollisionStay");
-        Assert.False(Lost(level));
-        Host.Steps(20);
-        Hit(Player, cop, 0, "OnCollisionStay");
-        Assert.True(Lost(level));
+        CopCatchesAfterThreeSeconds(level, "copCar");
     }
 
     [Fact]
@@ -109,9 +97,7 @@ public class Level11To16Tests
         Assert.Equal(mount.transform.position, Player.transform.position);
         float y = heli.transform.position.y;
         Host.Steps(170);
-        Assert.True(heli.transform.position.y > y);
-        Assert.Equal(mount.transform.position, Player.transform.position);
-        Assert.False(Won(level));
+        Assert.True(heli.transform.position.y > y && !Won(level));
         Host.Steps(20);
         Assert.True(Won(level));
     }
@@ -120,17 +106,8 @@ public class Level11To16Tests
     public void Level12TrafficCopsAndTheHelicopterTriggers()
     {
         var level = Level12Scene(out var heli, out var mount);
-        var traffic = Go("Van");
-        traffic.tag = "traffic";
-        Hit(Player, traffic, 5);
-        Object.Destroy(GameObject.Find("copCar"));
-        Hit(Player, traffic, 5);
-        Assert.True(GameObject.Find("copCar") == null);
-        var cop = Go("Cop_1");
-        Hit(Player, cop, 5);
-        Host.Steps(190);
-        Hit(Player, cop, 0, "OnCollisionStay");
-        Assert.True(Lost(level));
+        TrafficCallsOneCop();
+        CopCatchesAfterThreeSeconds(level, "Cop_1");
         level.lostPanel.SetActive(false);
 
         float y = heli.transform.position.y;

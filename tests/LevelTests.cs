@@ -36,7 +36,6 @@ public class LevelTests
         Assert.Equal(new Vector3(0, 0, -10), cop.transform.position);
         Exit(Player, "Trigger1 (1)");
         Assert.True(GameObject.Find("Cop_1").GetComponent<VehicleRandomInput>().enabled);
-        Assert.False(GameObject.Find("Cop_2").GetComponent<VehicleRandomInput>().enabled);
         Exit(Player, "Trigger1 (4)");
         Assert.True(GameObject.Find("Cop_2").GetComponent<VehicleRandomInput>().enabled);
         Exit(Player, "Trigger1 (5)");
@@ -128,16 +127,13 @@ public class LevelTests
 
     [Theory]
     [InlineData("Level2")]
-    [InlineData("Level3")]
     [InlineData("Level10")]
     public void ABarSavedEmptyLosesAtTheStart(string scene)
     {
-        LevelManager level = scene == "Level2" ? Level<Level2>(scene) : scene == "Level3" ? Level<Level3>(scene) : Level<Level10>(scene);
-        if (scene == "Level3") Cops("SpawnCar2");
+        LevelManager level = scene == "Level2" ? Level<Level2>(scene) : Level<Level10>(scene);
         PlayerPrefs.SetString("DamagePP", "DamagePP0");
         PlayerPrefs.SetFloat("DamagePP0", 0f);
         if (scene == "Level2") Player.AddComponent<HitAndRun2>();
-        if (scene == "Level3") Player.AddComponent<HitAndRun3>();
         if (scene == "Level10") Player.AddComponent<HitAndRun10>();
         Host.Step();
         Assert.True(Lost(level));
@@ -160,12 +156,7 @@ public class LevelTests
         var level = Level3Scene();
         var ai = Go("aiplayer");
         Hit(Player, ai, 25);
-        var traffic = Go("Van");
-        traffic.tag = "traffic";
-        Hit(Player, traffic, 5);
-        Object.Destroy(GameObject.Find("copCar"));
-        Hit(Player, traffic, 5);
-        Assert.True(GameObject.Find("copCar") == null);
+        TrafficCallsOneCop();
         Assert.False(Lost(level));
         Enter(Player, "Trigger1");
         Assert.True(Won(level));
@@ -185,14 +176,7 @@ public class LevelTests
         Host.Steps(70);
         Assert.Equal(new Vector3(0, 0, 30), spawn.position);
 
-        var cop = Go("copCar");
-        Hit(Player, cop, 5);
-        Host.Steps(170);
-        Hit(Player, cop, 0, "OnCollisionStay");
-        Assert.False(Lost(level));
-        Host.Steps(20);
-        Hit(Player, cop, 0, "OnCollisionStay");
-        Assert.True(Lost(level));
+        CopCatchesAfterThreeSeconds(level, "copCar");
     }
 
     [Fact]

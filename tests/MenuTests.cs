@@ -102,7 +102,7 @@ public class MenuTests
         var capture = Go("Main Camera").AddComponent<CaptureAndShare>();
         capture.ScreenCapture();
         var log = Log(() => Host.Steps(2));
-        Assert.Single(log.Split('\n').Where(l => l.Contains(text) && l.Contains("64x32")));
+        Assert.Single(log.Split('\n'), l => l.Contains(text) && l.Contains("64x32"));
     }
 
     [Fact]

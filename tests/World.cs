@@ -74,19 +74,39 @@ internal static class World
     public static void Hit(GameObject who, GameObject other, float speed, string message = "OnCollisionEnter") =>
         who.SendMessage(message, new Collision(other, new Vector3(speed, 0, 0), other.transform.position));
 
+    // The first traffic hit calls one cop car, a later one none.
+    public static void TrafficCallsOneCop()
+    {
+        var traffic = Go("Van");
+        traffic.tag = "traffic";
+        Hit(Player, traffic, 5);
+        var cop = GameObject.Find("copCar");
+        Assert.NotNull(cop);
+        UnityEngine.Object.Destroy(cop);
+        Hit(Player, traffic, 5);
+        Assert.True(GameObject.Find("copCar") == null);
+    }
+
+    // Staying against a cop car loses three seconds after the contact, not before.
+    public static void CopCatchesAfterThreeSeconds(LevelManager level, string copName)
+    {
+        var cop = Go(copName);
+        Hit(Player, cop, 5);
+        Host.Steps(170);
+        Hit(Player, cop, 0, "OnCollisionStay");
+        Assert.False(Lost(level));
+        Host.Steps(20);
+        Hit(Player, cop, 0, "OnCollisionStay");
+        Assert.True(Lost(level));
+    }
+
     public static string Log(Action action)
     {
         var old = Console.Out;
         var log = new StringWriter();
         Console.SetOut(log);
-        try
-        {
-            action();
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
+        action();
+        Console.SetOut(old);
         return log.ToString();
     }
 }

@@ -12,12 +12,12 @@ public static class AndroidSocialGate
 
 public enum AN_PlusBtnSize
 {
-    SIZE_SMALL, SIZE_MEDIUM, SIZE_TALL, SIZE_STANDARD
+    SIZE_STANDARD
 }
 
 public enum AN_PlusBtnAnnotation
 {
-    ANNOTATION_NONE, ANNOTATION_INLINE, ANNOTATION_BUBBLE
+    ANNOTATION_BUBBLE
 }
 
 public class AN_PlusButton

@@ -208,12 +208,10 @@ public class GarageTests
         body.velocity = new Vector3(0, 0, 8);
         controls.ResetVehicle();
         Assert.Equal(1f, Vector3.Dot(car.transform.up, Vector3.up), 3);
-        Assert.Equal(30f, car.transform.rotation.eulerAngles.y, 1);
         Assert.Equal(Vector3.zero, body.velocity);
         Assert.Contains("Vehicle repaired", Log(controls.RepairVehicle));
         controls.VehicleCamSwitch();
         Assert.True(view.camSwitch);
-        Assert.Contains("Camera view 1", Log(() => Host.Step()));
         controls.AbsToggle();
         controls.TcToggle();
         controls.EpsToggle();

@@ -68,13 +68,7 @@ namespace UnityEngine
         public bool activeSelf { get; private set; } = true;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
-        public void SetActive(bool value)
-        {
-            bool wasActive = activeInHierarchy;
-            activeSelf = value;
-            if (!wasActive && activeInHierarchy)
-                foreach (var b in components.OfType<Behaviour>().Where(b => b.enabled).ToList()) Host.Send(b, "OnEnable");
-        }
+        public void SetActive(bool value) => activeSelf = value;
 
         // A name, or a path "A/B/C" of names up the hierarchy; active objects only.
         public static GameObject Find(string path)
@@ -165,18 +159,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        private bool isEnabled = true;
-
-        public bool enabled
-        {
-            get => isEnabled;
-            set
-            {
-                bool turnedOn = value && !isEnabled;
-                isEnabled = value;
-                if (turnedOn && gameObject.activeInHierarchy) Host.Send(this, "OnEnable");
-            }
-        }
+        public bool enabled = true;
 
         public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }

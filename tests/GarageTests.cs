@@ -94,11 +94,9 @@ public class GarageTests
     [Fact]
     public void FuelAndRepairArePricedPaidAndGiven()
     {
-        Host.Reset("Scene4CarShop");
-        PlayerPrefs.SetString("FuelPP", "FuelPP2");
-        PlayerPrefs.SetString("DamagePP", "DamagePP2");
-        PlayerPrefs.SetFloat("FuelPP2", 0.5f);
-        PlayerPrefs.SetFloat("DamagePP2", 0.25f);
+        var (select, _) = GarageScene();
+        PlayerPrefs.SetFloat("FuelPP1", 0.5f);
+        PlayerPrefs.SetFloat("DamagePP1", 0.25f);
         PlayerPrefs.SetInt("EarnedVDollar", 150);
         var garage = Go("Garage").AddComponent<FuelDamage>();
         garage.cashManager = Cash(out var vd);
@@ -107,28 +105,30 @@ public class GarageTests
         garage.RepairPopUp = Hidden("RepairPopUp");
         garage.FuelAmount = NewText("FuelAmount");
         garage.DamageAmount = NewText("DamageAmount");
-        garage.fuelBar = NewBar("Fuel");
-        garage.DamageBar = NewBar("Damage");
+        garage.fuelBar = select.fuelBar;
+        garage.DamageBar = select.DamageBar;
         garage.fuelBar2 = NewBar("Fuel2");
         garage.DamageBar2 = NewBar("Damage2");
         Host.Step();
 
+        // The car chosen after the garage opened is priced, paid for and saved; the first is not.
+        select.showNextBIKE();
         garage.RefillUI();
         garage.RepairUI();
         Assert.True(garage.FuelAmount.text == "125 V$:" && garage.DamageAmount.text == "375 V$:");
         Assert.True(garage.RefillPopUp.activeSelf && garage.RepairPopUp.activeSelf);
         garage.RefillUsingVD();
         Assert.True(PlayerPrefs.GetInt("EarnedVDollar") == 25 && vd.text == "V$: 25" && !garage.RefillPopUp.activeSelf);
-        Assert.True(garage.fuelBar.fillAmount == 1 && garage.fuelBar2.fillAmount == 1 && PlayerPrefs.GetFloat("FuelPP2") == 1);
+        Assert.True(garage.fuelBar.fillAmount == 1 && garage.fuelBar2.fillAmount == 1 && PlayerPrefs.GetFloat("FuelPP1") == 1 && PlayerPrefs.GetFloat("FuelPP0") == 100);
         garage.RepairUsingVD();
         Assert.True(garage.InsufficientVD.activeSelf && garage.RepairPopUp.activeSelf);
-        Assert.True(PlayerPrefs.GetInt("EarnedVDollar") == 25 && PlayerPrefs.GetFloat("DamagePP2") == 0.25f);
+        Assert.True(PlayerPrefs.GetInt("EarnedVDollar") == 25 && PlayerPrefs.GetFloat("DamagePP1") == 0.25f);
         garage.RepairUsingAds();
-        Assert.True(garage.DamageBar2.fillAmount == 1 && PlayerPrefs.GetFloat("DamagePP2") == 1 && !garage.RepairPopUp.activeSelf);
-        garage.fuelBar.fillAmount = 0.2f;
+        Assert.True(garage.DamageBar2.fillAmount == 1 && PlayerPrefs.GetFloat("DamagePP1") == 1 && PlayerPrefs.GetFloat("DamagePP0") == 100 && !garage.RepairPopUp.activeSelf);
+        PlayerPrefs.SetFloat("FuelPP1", 0.2f);
         garage.RefillUI();
         garage.RefillUsingADs();
-        Assert.True(PlayerPrefs.GetFloat("FuelPP2") == 1 && !garage.RefillPopUp.activeSelf && PlayerPrefs.GetInt("EarnedVDollar") == 25);
+        Assert.True(PlayerPrefs.GetFloat("FuelPP1") == 1 && !garage.RefillPopUp.activeSelf && PlayerPrefs.GetInt("EarnedVDollar") == 25);
 
         garage.RefillUI();
         garage.RefillUIClose();

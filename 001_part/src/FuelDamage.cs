@@ -44,6 +44,9 @@ public class FuelDamage: MonoBehaviour {
 
     public void RefillUI()
     {
+        // The car chosen now, not the one chosen when the garage opened.
+        FuelPPFloat = PlayerPrefs.GetString("FuelPP");
+        fuelBar.fillAmount = PlayerPrefs.GetFloat(FuelPPFloat);
         var a = fuelBar.fillAmount;
         a = 1 - a;
         // A full refill costs 250 V$. Example: fill 0.6 gives (1 - 0.6) * 250 = 100.
@@ -54,6 +57,8 @@ public class FuelDamage: MonoBehaviour {
     }
     public void RepairUI()
     {
+        DamagePPFloat = PlayerPrefs.GetString("DamagePP");
+        DamageBar.fillAmount = PlayerPrefs.GetFloat(DamagePPFloat);
         var a = DamageBar.fillAmount;
         a = 1 - a;
         // A full repair costs 500 V$. Example: fill 0.75 gives 0.25 * 500 = 125. The cast

@@ -34,6 +34,8 @@ public class CaptureAndShare : MonoBehaviour
 
             //turn the capture off
             _capture = false;
+            // The share has taken the image, so the texture is released.
+            Destroy(tex);
 
 
         }

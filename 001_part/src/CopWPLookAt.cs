@@ -70,7 +70,7 @@ public class CopWPLookAt : MonoBehaviour {
 			}
 		}
 		
-		if(transform.localEulerAngles.y >= 181)
+		if(transform.localEulerAngles.y > 180)
 		{
 			if(transform.localEulerAngles.y <= 315)
 			{

@@ -84,9 +84,8 @@ public class FuelDamage: MonoBehaviour {
     public void RefillUsingVD()
     {
         carNo = PlayerPrefs.GetInt("CarInUse");
-        // The comparison uses the unrounded float, while the deduction truncates it. A balance
-        // equal to the truncated price can still fail by a fraction.
-        if (PlayerPrefs.GetInt("EarnedVDollar") >= amount)
+        // Compared with the truncated price that is shown and deducted.
+        if (PlayerPrefs.GetInt("EarnedVDollar") >= (int)amount)
         {
             PlayerPrefs.SetInt("EarnedVDollar",
                 PlayerPrefs.GetInt("EarnedVDollar")
@@ -118,7 +117,7 @@ public class FuelDamage: MonoBehaviour {
     public void RepairUsingVD()
     {
         carNo = PlayerPrefs.GetInt("CarInUse");
-        if (PlayerPrefs.GetInt("EarnedVDollar") >= amount2)
+        if (PlayerPrefs.GetInt("EarnedVDollar") >= (int)amount2)
         {
             PlayerPrefs.SetInt("EarnedVDollar",
                 PlayerPrefs.GetInt("EarnedVDollar")

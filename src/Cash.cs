@@ -9,7 +9,7 @@ public class Cash : MonoBehaviour
 	public GameObject soundManager;
 
     MeshRenderer cashRenderer;
-    BoxCollider cashColloder;
+    BoxCollider cashCollider;
 
     void Start() 
 	{
@@ -18,7 +18,7 @@ public class Cash : MonoBehaviour
         
 		vDollarUpdate = cashManager.GetComponent<CashManager>();
         cashRenderer = gameObject.GetComponent<MeshRenderer>();
-        cashColloder = gameObject.GetComponent<BoxCollider>();
+        cashCollider = gameObject.GetComponent<BoxCollider>();
 	}
 	void Update()
 	{
@@ -40,7 +40,7 @@ public class Cash : MonoBehaviour
             PlayerPrefs.SetInt("CollVD", (PlayerPrefs.GetInt("CollVD")+50));
 		}
         cashRenderer.enabled = false;
-        cashColloder.enabled = false;
+        cashCollider.enabled = false;
 
         // The coin comes back after 60 seconds.
         Invoke("cashSpawn", 60);
@@ -49,6 +49,6 @@ public class Cash : MonoBehaviour
     public void cashSpawn()
     {
         cashRenderer.enabled = true;
-        cashColloder.enabled = true;
+        cashCollider.enabled = true;
     }
 }

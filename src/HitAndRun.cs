@@ -14,7 +14,7 @@ public class HitAndRun : MonoBehaviour
 
     private Level1 mainScript;
 
-    private float time1;
+    private float catchTime;
 
     public RigidbodyPause pauseGame;
 
@@ -132,7 +132,7 @@ public class HitAndRun : MonoBehaviour
                       || collision.gameObject.tag == "traffic")
             {
                 // Marks a two-second window after contact with a cop or traffic.
-                time1 = Time.time + 2;
+                catchTime = Time.time + 2;
                 // Sparks appear only above 30 relative speed.
                 if (collision.relativeVelocity.magnitude > 30F)
                 {
@@ -179,7 +179,7 @@ public class HitAndRun : MonoBehaviour
                 || collision.gameObject.name == "Cop_2")
             {
                 // Still in contact once the window has run out: the cops bust the car.
-                if (Time.time >= time1)
+                if (Time.time >= catchTime)
                 {
                     pauseGame.pause = true;
                     mainScript.copBusted = true;

@@ -14,7 +14,7 @@ public class HitAndRun10 : MonoBehaviour
 
     private Level10 mainScript;
 
-    private float time1;
+    private float catchTime;
     public RigidbodyPause pauseGame;
     public GameObject uiDisableBtn;
     private VehicleRandomInput VRI1;

@@ -11,7 +11,7 @@ public class HitAndRun11 : MonoBehaviour
     private copInstantiation copInstan;
     private GameObject copSpawn;
     private Level11 mainScript;
-    private float time1;
+    private float catchTime;
     public RigidbodyPause pauseGame;
     public GameObject uiDisableBtn;
     private VehicleRandomInput VRI1;
@@ -128,7 +128,7 @@ public class HitAndRun11 : MonoBehaviour
         if (collision.gameObject.name == "copCar")
         {
             // A three-second window; staying in contact past it loses.
-            time1 = Time.time + 3;
+            catchTime = Time.time + 3;
         }
     }
 
@@ -136,7 +136,7 @@ public class HitAndRun11 : MonoBehaviour
     {
         if (collision.gameObject.name == "copCar")
         {
-            if (Time.time >= time1)
+            if (Time.time >= catchTime)
             {
                 mainScript.Loss();
             }

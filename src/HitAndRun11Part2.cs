@@ -7,9 +7,9 @@ using UnityEngine.UI;
 /// </summary>
 public class HitAndRun11Part2 : MonoBehaviour
 {
-	private float time1;
+	private float fillTime;
 
-	private bool INBool;
+	private bool inMoneyZone;
 
 	public Image MoneyBar;
 
@@ -24,7 +24,7 @@ public class HitAndRun11Part2 : MonoBehaviour
 
 	private void Update()
 	{
-		if (this.INBool)
+		if (this.inMoneyZone)
 		{
 			// Added every frame: 1/300 per frame, so about 300 frames, or 5 s at 60 fps, to fill.
 			// That depends on frame rate.
@@ -41,7 +41,7 @@ public class HitAndRun11Part2 : MonoBehaviour
 	{
 		if (other.gameObject.name == "Trigger1 (2)")
 		{
-			this.INBool = false;
+			this.inMoneyZone = false;
 			this.MoneyBarGO.SetActive(false);
 			// Leaving the zone resets progress to zero.
 			this.MoneyBar.fillAmount = 0f;
@@ -53,8 +53,8 @@ public class HitAndRun11Part2 : MonoBehaviour
 		if (other.gameObject.name == "Trigger1 (2)")
 		{
 			this.MoneyBarGO.SetActive(true);
-			this.time1 = Time.time + 5f;
-			this.INBool = true;
+			this.fillTime = Time.time + 5f;
+			this.inMoneyZone = true;
 		}
 	}
 }

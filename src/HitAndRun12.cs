@@ -13,7 +13,7 @@ public class HitAndRun12 : MonoBehaviour
 	GameObject copSpawn;
 	Level12 mainScript;
 	HeloForward heloForward;
-	float time1;
+	float catchTime;
 
 	public  EVP.RigidbodyPause pauseGame; 
 	public  GameObject uiDisableBtn;
@@ -122,14 +122,14 @@ public class HitAndRun12 : MonoBehaviour
 		} 
 		if (collision.gameObject.name == "copCar" || collision.gameObject.name == "Cop_1" || collision.gameObject.name == "Cop_2") {
 			// Each new contact with a cop sets the catch deadline 3 seconds ahead.
-			time1 = Time.time + 3;
+			catchTime = Time.time + 3;
 		}
 	}
 
 	void OnCollisionStay(Collision collision){
 		if (collision.gameObject.name == "copCar" || collision.gameObject.name == "Cop_1" || collision.gameObject.name == "Cop_2") {
 			// Staying in contact with a cop until the deadline loses the level.
-			if (Time.time >= time1) {
+			if (Time.time >= catchTime) {
 				mainScript.Loss ();
 			}
 		}

@@ -10,7 +10,7 @@ public class HitAndRun13 : MonoBehaviour
 {
 
 	Level13 mainScript;
-	float time1;
+	float catchTime;
 
 	public  EVP.RigidbodyPause pauseGame; 
 	public GameObject uiDisableBtn;

@@ -10,7 +10,7 @@ public class HitAndRun14 : MonoBehaviour
 {
 
 	Level14 mainScript;
-	float time1;
+	float catchTime;
 
 	public  EVP.RigidbodyPause pauseGame; 
 	public GameObject uiDisableBtn;

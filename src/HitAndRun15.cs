@@ -10,7 +10,7 @@ public class HitAndRun15 : MonoBehaviour
 {
 
 	Level15 mainScript;
-	float time1;
+	float catchTime;
 
 	public  EVP.RigidbodyPause pauseGame; 
 	public GameObject uiDisableBtn;

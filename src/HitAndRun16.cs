@@ -10,7 +10,7 @@ public class HitAndRun16 : MonoBehaviour
 {
 
 	Level16 mainScript;
-	float time1;
+	float catchTime;
 
 	public  EVP.RigidbodyPause pauseGame; 
 	public GameObject uiDisableBtn;

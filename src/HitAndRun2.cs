@@ -10,7 +10,7 @@ public class HitAndRun2 : MonoBehaviour {
 	GameObject copInstantiation;
 	copInstantiation copInstan;
 	Level2 mainScript;
-	float time1;
+	float catchTime;
 
 	public  EVP.RigidbodyPause pauseGame; 
 	public  GameObject uiDisableBtn;

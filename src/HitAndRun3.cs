@@ -13,7 +13,7 @@ public class HitAndRun3 : MonoBehaviour
 	copInstantiation copInstan;
 	public   GameObject copSpawn  ;
 	Level3 mainScript;
-	float time1;
+	float catchTime;
 
 	public  EVP.RigidbodyPause pauseGame; 
 	public GameObject uiDisableBtn;
@@ -113,14 +113,14 @@ public class HitAndRun3 : MonoBehaviour
 
 		if (collision.gameObject.name == "copCar" ) {
 			// Each new contact with copCar resets the 3 second catch deadline.
-			time1 = Time.time + 3;
+			catchTime = Time.time + 3;
 		}
 	}
 
 	void OnCollisionStay(Collision collision){
 		if (collision.gameObject.name == "copCar" ) {
 			// Staying against copCar until the deadline loses the level.
-			if (Time.time >= time1) {
+			if (Time.time >= catchTime) {
 				mainScript.Loss ();
 			}
 		}

@@ -5,8 +5,8 @@ public class BGSound : MonoBehaviour {
 	public static BGSound instance ;
 	public AudioClip sound1;
 	public AudioClip sound2;
-	private int i ;
-	private int j ;
+	private int clipIndex ;
+	private int newClipIndex ;
 	void Awake() 
 	{
 		// Keeps one music player across scenes; a copy in a newly loaded scene destroys itself
@@ -61,7 +61,7 @@ public class BGSound : MonoBehaviour {
 		}
 		
 		
-		// Menu scenes use sound1, every other scene uses sound2; j is 0 or 1 to match.
+		// Menu scenes use sound1, every other scene uses sound2; newClipIndex is 0 or 1 to match.
 		if(Application.loadedLevelName == "Scene2Main"
 		   || Application.loadedLevelName == "Scene3Level"
 		   || Application.loadedLevelName == "Scene4CarShop" 
@@ -69,23 +69,23 @@ public class BGSound : MonoBehaviour {
 		   || Application.loadedLevelName == "Scene6Buy" 
 		   || Application.loadedLevelName == "Scene7Setting" )
 		{
-            j = 0;
+            newClipIndex = 0;
 			GetComponent<AudioSource>().clip = sound1;
 		}
 		else
 		{
-            j = 1;
+            newClipIndex = 1;
 			GetComponent<AudioSource>().clip = sound2;
 		}
 		// Restarts playback only when the clip group changes, so moving between menu scenes does
 		// not restart the music.
-		if ( i != j) 
+		if ( clipIndex != newClipIndex) 
 		{
 			if(PlayerPrefs.GetInt("SoundON") != 0)
 			{
 				GetComponent<AudioSource>().Play();
 			}
-			i = j;
+			clipIndex = newClipIndex;
 		}
 		// Runs last so a muted setting overrides any Play above.
 		if (PlayerPrefs.GetInt("SoundON") == 0) 

@@ -64,9 +64,9 @@ public class CopWPLookAt : MonoBehaviour {
 		{
 			if(transform.localEulerAngles.y <= 180)
 			{
-				Vector3 testRotation = transform.localEulerAngles;
-				testRotation.y = 45;
-				transform.localEulerAngles = testRotation;
+				Vector3 clampedRotation = transform.localEulerAngles;
+				clampedRotation.y = 45;
+				transform.localEulerAngles = clampedRotation;
 			}
 		}
 		
@@ -74,10 +74,10 @@ public class CopWPLookAt : MonoBehaviour {
 		{
 			if(transform.localEulerAngles.y <= 315)
 			{
-				Vector3 testRotation0 = transform.localEulerAngles;
+				Vector3 clampedRotation = transform.localEulerAngles;
 			
-				testRotation0.y = 315;
-				transform.localEulerAngles = testRotation0;
+				clampedRotation.y = 315;
+				transform.localEulerAngles = clampedRotation;
 			}
 		}
 		}

@@ -47,25 +47,19 @@ public class FuelDamage: MonoBehaviour {
         // The car chosen now, not the one chosen when the garage opened.
         FuelPPFloat = PlayerPrefs.GetString("FuelPP");
         fuelBar.fillAmount = PlayerPrefs.GetFloat(FuelPPFloat);
-        var a = fuelBar.fillAmount;
-        a = 1 - a;
         // A full refill costs 250 V$. Example: fill 0.6 gives (1 - 0.6) * 250 = 100.
-        amount = a * 250;
-        int b = (int)amount;
-        FuelAmount.text = b.ToString() + " V$:";
+        amount = (1 - fuelBar.fillAmount) * 250;
+        FuelAmount.text = ((int)amount).ToString() + " V$:";
         RefillPopUp.SetActive(true);
     }
     public void RepairUI()
     {
         DamagePPFloat = PlayerPrefs.GetString("DamagePP");
         DamageBar.fillAmount = PlayerPrefs.GetFloat(DamagePPFloat);
-        var a = DamageBar.fillAmount;
-        a = 1 - a;
         // A full repair costs 500 V$. Example: fill 0.75 gives 0.25 * 500 = 125. The cast
         // truncates the fraction.
-        amount2 = a * 500;
-        int b = (int)amount2;
-        DamageAmount.text = b.ToString() + " V$:";
+        amount2 = (1 - DamageBar.fillAmount) * 500;
+        DamageAmount.text = ((int)amount2).ToString() + " V$:";
         RepairPopUp.SetActive(true);
     }
     public void RefillUIClose()

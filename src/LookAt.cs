@@ -6,9 +6,8 @@ public partial class LookAt : MonoBehaviour
 {
     public virtual void FixedUpdate()
     {
-        LookAt self = this;
         Ray sunRay = new Ray(sunObject.transform.position, sunObject.transform.forward);
-        Ray ownRay = new Ray(self.transform.position, self.transform.forward);
+        Ray ownRay = new Ray(transform.position, transform.forward);
         // Product of both forward z components, so each is in -1..1; facing the same way gives
         // positive depth.
         float depth = sunRay.direction.z * ownRay.direction.z;

@@ -20,8 +20,8 @@ public class FuelDamage: MonoBehaviour {
     public Image fuelBar2;
     public Image DamageBar2;
 
-    private float amount;
-    private float amount2;
+    private float refillPrice;
+    private float repairPrice;
     private int carNo;
 
     private string FuelPPFloat;
@@ -48,8 +48,8 @@ public class FuelDamage: MonoBehaviour {
         FuelPPFloat = PlayerPrefs.GetString("FuelPP");
         fuelBar.fillAmount = PlayerPrefs.GetFloat(FuelPPFloat);
         // A full refill costs 250 V$. Example: fill 0.6 gives (1 - 0.6) * 250 = 100.
-        amount = (1 - fuelBar.fillAmount) * 250;
-        FuelAmount.text = ((int)amount).ToString() + " V$:";
+        refillPrice = (1 - fuelBar.fillAmount) * 250;
+        FuelAmount.text = ((int)refillPrice).ToString() + " V$:";
         RefillPopUp.SetActive(true);
     }
     public void RepairUI()
@@ -58,8 +58,8 @@ public class FuelDamage: MonoBehaviour {
         DamageBar.fillAmount = PlayerPrefs.GetFloat(DamagePPFloat);
         // A full repair costs 500 V$. Example: fill 0.75 gives 0.25 * 500 = 125. The cast
         // truncates the fraction.
-        amount2 = (1 - DamageBar.fillAmount) * 500;
-        DamageAmount.text = ((int)amount2).ToString() + " V$:";
+        repairPrice = (1 - DamageBar.fillAmount) * 500;
+        DamageAmount.text = ((int)repairPrice).ToString() + " V$:";
         RepairPopUp.SetActive(true);
     }
     public void RefillUIClose()
@@ -79,11 +79,11 @@ public class FuelDamage: MonoBehaviour {
     {
         carNo = PlayerPrefs.GetInt("CarInUse");
         // Compared with the truncated price that is shown and deducted.
-        if (PlayerPrefs.GetInt("EarnedVDollar") >= (int)amount)
+        if (PlayerPrefs.GetInt("EarnedVDollar") >= (int)refillPrice)
         {
             PlayerPrefs.SetInt("EarnedVDollar",
                 PlayerPrefs.GetInt("EarnedVDollar")
-                - (int)amount);
+                - (int)refillPrice);
             // Sets both bars to full so the second display matches the first.
             fuelBar2.fillAmount = fuelBar.fillAmount = 1;
             PlayerPrefs.SetFloat(FuelPPFloat, fuelBar.fillAmount);
@@ -111,11 +111,11 @@ public class FuelDamage: MonoBehaviour {
     public void RepairUsingVD()
     {
         carNo = PlayerPrefs.GetInt("CarInUse");
-        if (PlayerPrefs.GetInt("EarnedVDollar") >= (int)amount2)
+        if (PlayerPrefs.GetInt("EarnedVDollar") >= (int)repairPrice)
         {
             PlayerPrefs.SetInt("EarnedVDollar",
                 PlayerPrefs.GetInt("EarnedVDollar")
-                - (int)amount2);
+                - (int)repairPrice);
             DamageBar2.fillAmount = DamageBar.fillAmount = 1;
             PlayerPrefs.SetFloat(DamagePPFloat, DamageBar.fillAmount);
             cashManager.VDUpdate();

@@ -22,7 +22,7 @@ public class HeliTrigger : MonoBehaviour {
         {
             myplayerGO.transform.parent = gameObject.transform;
             myplayerGO.transform.position = gameObject.transform.position;
-            myplayerGO.GetComponent<Rigidbody>().velocity = new Vector3(0,0,0);
+            myplayerGO.GetComponent<Rigidbody>().velocity = Vector3.zero;
             // Kinematic keeps physics from pulling the car off while it is parented.
             myplayerGO.GetComponent<Rigidbody>().isKinematic = true;
         }

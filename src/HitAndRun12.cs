@@ -80,7 +80,7 @@ public class HitAndRun12 : MonoBehaviour
 			// along as the helicopter rises instead of falling away.
 			transform.parent = TransformForCar.transform ;
 			transform.position = TransformForCar.transform.position;
-			gameObject.GetComponent<Rigidbody> ().velocity = new Vector3 (0,0,0);
+			gameObject.GetComponent<Rigidbody> ().velocity = Vector3.zero;
 			gameObject.GetComponent<Rigidbody> ().isKinematic= true;
 			heloForward.HeliUp = true;
 			// The 3 second delay gives the lift time to play before Won is called.

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -25,13 +24,13 @@ public class HeloForward : MonoBehaviour
 
 	private void Update()
 	{
-		if (!this.HeliUp)
+		if (!HeliUp)
 		{
-			base.transform.Translate(Vector3.forward * 0.4f);
+			transform.Translate(Vector3.forward * 0.4f);
 		}
-		else if (this.HeliUp)
+		else if (HeliUp)
 		{
-			base.transform.Translate(new Vector3(0f, 0.2f, 1f) * 0.5f);
+			transform.Translate(new Vector3(0f, 0.2f, 1f) * 0.5f);
 		}
 	}
 
@@ -39,23 +38,23 @@ public class HeloForward : MonoBehaviour
 	{
 		if (other.gameObject.name == "HeliUpTrigger")
 		{
-			this.HeliUp = true;
-			UnityEngine.Object.Destroy(this.destroy1);
-			UnityEngine.Object.Destroy(this.destroy2);
+			HeliUp = true;
+			Destroy(destroy1);
+			Destroy(destroy2);
 		}
 		else if (other.gameObject.name == "LoseTrigger")
 		{
-			UnityEngine.Object.Destroy(this.destroy3);
-			UnityEngine.Object.Destroy(this.destroy4);
+			Destroy(destroy3);
+			Destroy(destroy4);
 			// The car still being under the helicopter at this point means a win; a car that has
 			// left it means a loss.
 			if (GameObject.Find("HeliParent/Heli/TranfromForCar/myplayer") == null)
 			{
-				this.MainScript.Loss();
+				MainScript.Loss();
 			}
 			else
 			{
-				this.MainScript.Won();
+				MainScript.Won();
 			}
 		}
 	}

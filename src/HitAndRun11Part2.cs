@@ -24,16 +24,16 @@ public class HitAndRun11Part2 : MonoBehaviour
 
 	private void Update()
 	{
-		if (this.inMoneyZone)
+		if (inMoneyZone)
 		{
 			// Added every frame: 1/300 per frame, so about 300 frames, or 5 s at 60 fps, to fill.
 			// That depends on frame rate.
-			this.MoneyBar.fillAmount = this.MoneyBar.fillAmount + 0.0033333334f;
+			MoneyBar.fillAmount = MoneyBar.fillAmount + 1f / 300f;
 		}
 		// Won is called every frame once the bar is full, for as long as this component runs.
-		if (this.MoneyBar.fillAmount >= 1f)
+		if (MoneyBar.fillAmount >= 1f)
 		{
-			this.MainScript.Won();
+			MainScript.Won();
 		}
 	}
 
@@ -41,10 +41,10 @@ public class HitAndRun11Part2 : MonoBehaviour
 	{
 		if (other.gameObject.name == "Trigger1 (2)")
 		{
-			this.inMoneyZone = false;
-			this.MoneyBarGO.SetActive(false);
+			inMoneyZone = false;
+			MoneyBarGO.SetActive(false);
 			// Leaving the zone resets progress to zero.
-			this.MoneyBar.fillAmount = 0f;
+			MoneyBar.fillAmount = 0f;
 		}
 	}
 
@@ -52,9 +52,9 @@ public class HitAndRun11Part2 : MonoBehaviour
 	{
 		if (other.gameObject.name == "Trigger1 (2)")
 		{
-			this.MoneyBarGO.SetActive(true);
-			this.fillTime = Time.time + 5f;
-			this.inMoneyZone = true;
+			MoneyBarGO.SetActive(true);
+			fillTime = Time.time + 5f;
+			inMoneyZone = true;
 		}
 	}
 }

@@ -4,8 +4,8 @@ using UnityEngine;
 [Serializable]
 public class JSUseExample : MonoBehaviour
 {
-    public virtual void OnGUI() { ;
-        if (GUI.Button(new Rect(10, 70, 200, 70), "Connect")) { ;
+    public virtual void OnGUI() {
+        if (GUI.Button(new Rect(10, 70, 200, 70), "Connect")) {
             // SendMessage calls ConnectToPlaySertivce on any component of this object by name, so
             // renaming it breaks the call silently.
             this.gameObject.SendMessage("ConnectToPlaySertivce");
